@@ -61,6 +61,20 @@ namespace SetDeliveryTime.Tests
       }
 
       [Fact]
+      public void RegisterWritesOutlookAddinsKeyAndUnregisterRemovesIt()
+      {
+         const string AddinKey = "Software\\Microsoft\\Office\\Outlook\\Addins\\SetDeliveryTime.AddinModule";
+         AddinModule.AddinRegister(typeof(AddinModule));
+         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AddinKey))
+         {
+            Assert.Equal("SetDeliveryTime", key.GetValue("FriendlyName"));
+            Assert.Equal(3, key.GetValue("LoadBehavior"));
+         }
+         AddinModule.AddinUnregister(typeof(AddinModule));
+         Assert.Null(Registry.CurrentUser.OpenSubKey(AddinKey));
+      }
+
+      [Fact]
       public void DllNameVersionTag()
       {
          Assert.Equal("SetDeliveryTime ver. 1.0.0.0", module.GetDllNameVersionTag(0));
