@@ -1,9 +1,11 @@
-// Plays Outlook's and regasm's part for the add-in: register, unregister, delay [profile].
+// Plays Outlook's and regasm's part for the add-in: register, unregister, delay [profile],
+// options [profile].
 namespace SetDeliveryTime.Example
 {
    using System;
    using System.Linq;
    using System.Runtime.InteropServices;
+   using System.Windows.Forms;
    using AddinExpress.MSO;
    using Microsoft.Win32;
    using Outlook = Microsoft.Office.Interop.Outlook;
@@ -26,9 +28,9 @@ namespace SetDeliveryTime.Example
                Console.WriteLine(key == null ? AddinKey + ": gone" : AddinKey + ": " + string.Join(", ", key.GetValueNames().Select(n => n + "=" + key.GetValue(n))));
             return 0;
          }
-         if (command != "delay")
+         if (command != "delay" && command != "options")
          {
-            Console.Error.WriteLine("usage: register | unregister | delay [profile]");
+            Console.Error.WriteLine("usage: register | unregister | delay [profile] | options [profile]");
             return 2;
          }
          using (RegistryKey key = Registry.CurrentUser.OpenSubKey(AddinKey))
@@ -41,12 +43,33 @@ namespace SetDeliveryTime.Example
          }
          var module = new AddinModule();
          module.Startup(new Outlook._Application("16.0.0.0", args.Length > 1 ? args[1] : "Outlook"));
+         if (command == "options")
+         {
+            ShowOptions(module);
+            return 0;
+         }
          var mail = new Outlook.MailItem();
          ADXRibbonCommand delayDelivery = module.GetContainer().Components.OfType<ADXRibbonCommand>().First(c => c.IdMso == "DelayDeliveryOutlook");
          bool dialogOpens = delayDelivery.Press(new Outlook.Inspector { CurrentItem = mail }, true);
          Console.WriteLine("Do not deliver before: " + mail.DeferredDeliveryTime.ToString("dddd yyyy-MM-dd h:mm tt"));
          Console.WriteLine("Outlook's Delay Delivery dialog opens: " + (dialogOpens ? "yes" : "no"));
          return 0;
+      }
+
+      // Outlook's Options dialog: a tab titled PageTitle holding the page; OK applies it when Dirty.
+      private static void ShowOptions(AddinModule module)
+      {
+         ADXOlPropertyPage page = module.CreatePropertyPage();
+         page.Dock = DockStyle.Fill;
+         var tab = new TabPage(module.PageTitle);
+         tab.Controls.Add(page);
+         var tabs = new TabControl { Dock = DockStyle.Fill };
+         tabs.TabPages.Add(tab);
+         var options = new Form { Text = "Options" };
+         options.Controls.Add(tabs);
+         options.Controls.Add(new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK });
+         if (options.ShowDialog() == DialogResult.OK && page.Dirty)
+            page.DoApply();
       }
    }
 }

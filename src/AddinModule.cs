@@ -17,7 +17,7 @@ namespace SetDeliveryTime
    public partial class AddinModule : ADXAddinModule
    {
       private readonly RegistryKey rkey = Registry.CurrentUser;
-      private string sParam = string.Empty;
+      internal string sParam = string.Empty;
 
       public AddinModule()
       {

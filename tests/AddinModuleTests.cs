@@ -2,6 +2,7 @@ namespace SetDeliveryTime.Tests
 {
    using System;
    using System.Linq;
+   using System.Windows.Forms;
    using AddinExpress.MSO;
    using Microsoft.Win32;
    using Xunit;
@@ -72,6 +73,35 @@ namespace SetDeliveryTime.Tests
          }
          AddinModule.AddinUnregister(typeof(AddinModule));
          Assert.Null(Registry.CurrentUser.OpenSubKey(AddinKey));
+      }
+
+      [Fact]
+      public void OptionsPageShowsStoredValuesAndApplyStoresChanges()
+      {
+         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(ProfileKey))
+            key.SetValue("SetDeliveryTime_Time", "8:30 AM");
+         ADXOlPropertyPage page = module.CreatePropertyPage();
+         page.CreateControl();
+         ComboBox day = page.Controls.OfType<ComboBox>().Single();
+         DateTimePicker time = page.Controls.OfType<DateTimePicker>().Single();
+         Assert.Equal(0, day.SelectedIndex);
+         Assert.Equal(new TimeSpan(8, 30, 0), time.Value.TimeOfDay);
+         Assert.False(page.Controls.OfType<CheckBox>().Single().Checked);
+         Assert.False(page.Dirty);
+
+         day.SelectedIndex = 1;
+         time.Value = DateTime.Today.AddHours(21);
+         Assert.True(page.Dirty);
+         page.DoApply();
+         using (RegistryKey key = Registry.CurrentUser.OpenSubKey(ProfileKey))
+         {
+            Assert.Equal(1, key.GetValue("SetDeliveryTime_Day"));
+            Assert.Equal("9:00 PM", key.GetValue("SetDeliveryTime_Time"));
+            Assert.Equal(0, key.GetValue("SkipWeekend"));
+         }
+         var mail = new Outlook.MailItem();
+         PressDelayDelivery(mail);
+         Assert.Equal(DateTime.Today.AddDays(1).AddHours(21), mail.DeferredDeliveryTime);
       }
 
       [Fact]
