@@ -116,13 +116,13 @@ namespace SetDeliveryTime
             {
                 if (control.Context is Microsoft.Office.Interop.Outlook.Inspector)
                 {
-                    Microsoft.Office.Interop.Outlook.Inspector objInsp = (Microsoft.Office.Interop.Outlook.Inspector)(control.Context as Microsoft.Office.Interop.Outlook.Inspector);
+                    Microsoft.Office.Interop.Outlook.Inspector objInsp = control.Context as Microsoft.Office.Interop.Outlook.Inspector;
                     if (objInsp.CurrentItem is Microsoft.Office.Interop.Outlook.MailItem)
                     {
                         Microsoft.Office.Interop.Outlook.MailItem objMI = null;
                         try
                         {
-                            objMI = (Microsoft.Office.Interop.Outlook.MailItem)(objInsp.CurrentItem as Microsoft.Office.Interop.Outlook.MailItem);
+                            objMI = objInsp.CurrentItem as Microsoft.Office.Interop.Outlook.MailItem;
                         }
                         catch
                         { }
@@ -193,12 +193,10 @@ namespace SetDeliveryTime
                                 // no catch around it. Only hour and minute are kept; any date part
                                 // of the stored value is dropped.
                                 DateTime dtaTime = Convert.ToDateTime(sTime);
-                                double dHour = Convert.ToDouble(dtaTime.Hour);
-                                double dMin = Convert.ToDouble(dtaTime.Minute);
 
                                 // Date strips the current clock time first, so Friday 15:42 with
                                 // next day, SkipWeekend and "7:00 PM" becomes Monday 19:00.
-                                dtaNow = dtaNow.Date.AddHours(dHour).AddMinutes(dMin);
+                                dtaNow = dtaNow.Date.AddHours(dtaTime.Hour).AddMinutes(dtaTime.Minute);
 
                                 objMI.DeferredDeliveryTime = dtaNow;
                              }
