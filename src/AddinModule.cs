@@ -93,18 +93,18 @@ namespace SetDeliveryTime
         }
       public string GetDllNameVersionTag(int mode)
       {
-         string strNew = string.Empty;
-         try { strNew = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name; } catch { }
+         string strName = string.Empty;
+         try { strName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name; } catch { }
          string strV = string.Empty;
          try { strV = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(); } catch { }
          string s = string.Empty;
          if (mode == 1)
          {
-            s = "[" + strNew + " DEMO]";
+            s = "[" + strName + " DEMO]";
          }
          else
          {
-            s = strNew + " ver. " + strV;
+            s = strName + " ver. " + strV;
          }
          return s;
       }
